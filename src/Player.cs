@@ -80,6 +80,7 @@ public class Player : MonoBehaviour {
         else
         {
             Gamecontrol.speed = 400;
+            Gamecontrol.ismousedown = false;
         }
 
         // "1Player" during the blink gives a short window where snowballs do no harm but holding
