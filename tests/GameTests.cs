@@ -122,6 +122,7 @@ public class GameTests
 		string first = Example(prefs, "tap Title SoundSwitch", "tap Title startmenu", "tap Introduce begin", "wait 20");
 		string best = first.Split('\n').Last(l => l.StartsWith("  score1 ")).Split(' ').Last();
 		string second = Example(prefs, "tap Title sharebutton");
+		File.Delete(prefs);
 		Assert.Contains("sound BackgroundMusicController: TitleMusic at volume 0", second);
 		Assert.Contains("Music (0.0, 0.0, 0.0) Untagged sprite 9", second);
 		Assert.Equal(best, float.Parse(Regex.Match(second, "跑出了([0-9.]+)米").Groups[1].Value).ToString("f2"));
