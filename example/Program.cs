@@ -59,7 +59,7 @@ public static class Program
 		Engine.Frame(Step);
 	}
 
-	/// <summary>The screen as text: each active object that has a sprite, an animation or a text.</summary>
+	/// <summary>The screen as text: each active object that has a sprite or a text, with its playing clip.</summary>
 	public static void Show()
 	{
 		Console.WriteLine("level " + Engine.level);

@@ -74,11 +74,7 @@ namespace UnityEngine
 		{
 			T c = new T { gameObject = this };
 			components.Add(c);
-			if (!Engine.building && Live)
-			{
-				Engine.Send(c, "Awake");
-				Engine.Send(c, "OnEnable");
-			}
+			if (!Engine.building && Live) Engine.Wake(c);
 			return c;
 		}
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
@@ -299,11 +295,12 @@ namespace UnityEngine
 			building = true;
 			levels[index]();
 			building = false;
-			foreach (Component c in objects.Skip(first).Where(g => g.Live).SelectMany(g => g.components).ToList())
-			{
-				Send(c, "Awake");
-				Send(c, "OnEnable");
-			}
+			foreach (Component c in objects.Skip(first).Where(g => g.Live).SelectMany(g => g.components).ToList()) Wake(c);
+		}
+		internal static void Wake(Component c)
+		{
+			Send(c, "Awake");
+			Send(c, "OnEnable");
 		}
 
 		public static void Frame(float seconds)
