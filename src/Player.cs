@@ -42,7 +42,11 @@ public class Player : MonoBehaviour {
         {
             tag = "superplayer";
             Gamecontrol.speed = 800;
-            StartCoroutine(recover());
+            // A new star starts the boost over: an earlier one's countdown and blink end here.
+            StopCoroutine("recover");
+            iTween.Stop(gameObject);
+            OnUpdateTween(1);
+            StartCoroutine("recover");
         }
     }
     /// <summary>

@@ -107,9 +107,16 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public void StartCoroutine(IEnumerator routine)
+		public void StartCoroutine(IEnumerator routine) { Run(routine, null); }
+		public void StartCoroutine(string methodName)
 		{
-			if (routine.MoveNext()) Engine.routines.Add(new Engine.Routine { owner = this, body = routine, frame = Engine.frame });
+			Run((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+		}
+		/// <summary>Stops the coroutines that StartCoroutine started by methodName on this behaviour.</summary>
+		public void StopCoroutine(string methodName) { Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName); }
+		void Run(IEnumerator routine, string methodName)
+		{
+			if (routine.MoveNext()) Engine.routines.Add(new Engine.Routine { owner = this, body = routine, frame = Engine.frame, name = methodName });
 		}
 	}
 
@@ -267,6 +274,7 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public int frame;
+			public string name;
 		}
 
 		public static Action[] levels;

@@ -1,7 +1,8 @@
-// A small working replacement of the iTween library, with the two tweens the scripts call: a component on
-// the target that runs each frame and removes itself when done.
+// A small working replacement of the iTween library, with the two tweens the scripts call and Stop. Each tween is
+// a component on the target that runs each frame and removes itself when done.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -19,6 +20,12 @@ public class iTween : MonoBehaviour
 	public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args); }
 	/// <summary>Sends "onupdate" to "onupdatetarget" with the value going from "from" to "to" over "time" seconds.</summary>
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args); }
+
+	/// <summary>Ends every tween on the target where it stands.</summary>
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween tween in target.components.OfType<iTween>().ToList()) Destroy(tween);
+	}
 
 	static void Launch(GameObject target, Hashtable args)
 	{

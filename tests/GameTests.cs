@@ -282,6 +282,17 @@ public class GameTests
 		Play("wait 1.2");
 		Assert.Equal("Player", player.tag);
 		Assert.Equal(1, player.GetComponent<tk2dSprite>().color.a);
+		// A second star, while boosted and then while blinking, starts the four seconds over.
+		StarOnPlayer();
+		Play("wait 2");
+		StarOnPlayer();
+		Play("wait 2.1");
+		Assert.Equal(("superplayer", 800f), (player.tag, Gamecontrol.speed));
+		Play("wait 2.4");
+		Assert.Equal("1Player", player.tag);
+		StarOnPlayer();
+		Play("wait 1.1");
+		Assert.Equal(("superplayer", 800f, 1f), (player.tag, Gamecontrol.speed, player.GetComponent<tk2dSprite>().color.a));
 	}
 
 	[Fact]
