@@ -26,7 +26,7 @@ public class EffectMusicController : MonoBehaviour
                 }
 
             }
-            return (EffectMusicController)instance;
+            return instance;
         }
     }
 
