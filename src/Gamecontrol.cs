@@ -57,7 +57,7 @@ public class Gamecontrol : MonoBehaviour {
         // come from the pool.
         for (int i = 0; i < 3; i++)
         {
-            StairBuild stairClone = ObjectPoolExtensions.Spawn<StairBuild>(stair, stairposition);
+            ObjectPoolExtensions.Spawn<StairBuild>(stair, stairposition);
 			stairposition = new Vector3(stairposition.x,stairposition.y - 624,stairposition.z);
 			
         }
@@ -76,19 +76,19 @@ public class Gamecontrol : MonoBehaviour {
 				// The score is checked before the wait, so the new gap starts on the next loop.
 				yield return new WaitForSeconds(1.5f);
 				Vector3 snowpo = new Vector3(Random.Range(-320f,320f),550,0);
-				Snowball snowballClone = ObjectPoolExtensions.Spawn<Snowball>(snowball,snowpo);
+				ObjectPoolExtensions.Spawn<Snowball>(snowball,snowpo);
 			}
 			if(score <= 40 && score >20)
 			{			
 				yield return new WaitForSeconds(1.3f);
 				Vector3 snowpo = new Vector3(Random.Range(-320f,320f),550,0);
-				Snowball snowballClone = ObjectPoolExtensions.Spawn<Snowball>(snowball,snowpo);
+				ObjectPoolExtensions.Spawn<Snowball>(snowball,snowpo);
 			}
 			if(score > 40)
 			{		
 				yield return new WaitForSeconds(1f);
 				Vector3 snowpo = new Vector3(Random.Range(-320f,320f),550,0);
-				Snowball snowballClone = ObjectPoolExtensions.Spawn<Snowball>(snowball,snowpo);
+				ObjectPoolExtensions.Spawn<Snowball>(snowball,snowpo);
 			}
 		}
 	}
@@ -99,7 +99,7 @@ public class Gamecontrol : MonoBehaviour {
 			{
 				yield return new WaitForSeconds(10f);		
 				Vector3 starpo = new Vector3(Random.Range(-320f,320f),550,0);
-				star starClone = ObjectPoolExtensions.Spawn<star>(movestar,starpo);
+				ObjectPoolExtensions.Spawn<star>(movestar,starpo);
 			}
 	}
     /// <summary>
@@ -241,9 +241,7 @@ public class Gamecontrol : MonoBehaviour {
 			
 
 		
-				string ScoreString = score.ToString("f2");
-
-				Score.text = "" + ScoreString;
+				Score.text = "" + score.ToString("f2");
         }
 		// The two backgrounds leapfrog: one that scrolls a full height above the origin jumps down
 		// two heights behind the other.
@@ -262,7 +260,7 @@ public class Gamecontrol : MonoBehaviour {
             count++;
 			
             Vector3 stairReposition = new Vector3(0, StairMove.transform.position.y - (count +2) * 624, 0);
-            StairBuild stairClone1 = ObjectPoolExtensions.Spawn<StairBuild>(stair, stairReposition);
+            ObjectPoolExtensions.Spawn<StairBuild>(stair, stairReposition);
             StairBuild.isbuild = false;
 		}
 		
