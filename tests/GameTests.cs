@@ -11,7 +11,7 @@ using Xunit;
 
 /// <summary>
 /// Plays the game as the example joins it: its levels on the engine stand-in, its taps, the finger and the
-/// frames. Each numbered test is the job of that number in JOBS.md; the rest are the rules they rest on.
+/// frames. The first tests play the game's jobs in order; the rest are the rules they rest on.
 /// </summary>
 public class GameTests
 {
@@ -79,7 +79,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job01_StartPlaysTheTitleMusicAndShowsTheMusicSetting()
+	public void StartPlaysTheTitleMusicAndShowsTheMusicSetting()
 	{
 		Music.Stop();
 		Boot();
@@ -89,7 +89,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job02_TheIntroductionOpensAndCloses()
+	public void TheIntroductionOpensAndCloses()
 	{
 		Boot();
 		Play("tap Title begin");
@@ -99,7 +99,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job03_TheSoundSwitchFlipsAndSavesBothSettings()
+	public void TheSoundSwitchFlipsAndSavesBothSettings()
 	{
 		Boot();
 		for (int i = 0; i < 2; i++)
@@ -116,7 +116,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job03_ASecondStartKeepsTheSoundSettingAndTheBestScores()
+	public void ASecondStartKeepsTheSoundSettingAndTheBestScores()
 	{
 		string prefs = Path.GetTempFileName();
 		string first = Example(prefs, "tap Title SoundSwitch", "tap Title startmenu", "tap Introduce begin", "wait 20");
@@ -140,14 +140,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job04_TheEnterSoundPlaysAsAnEffect()
+	public void TheEnterSoundPlaysAsAnEffect()
 	{
 		Boot();
 		Assert.Contains("sound AudioController: EnterMusic", Play("tap Title EnterMusicControl"));
 	}
 
 	[Fact]
-	public void Job05_TheTitleSharesTheBestScore()
+	public void TheTitleSharesTheBestScore()
 	{
 		Boot();
 		PlayerPrefs.SetFloat("13760_Score1", 7.5f);
@@ -155,14 +155,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job06_FeedbackOpensTheFeedbackPage()
+	public void FeedbackOpensTheFeedbackPage()
 	{
 		Boot();
 		Assert.Contains("feedback", Play("tap Title feedback"));
 	}
 
 	[Fact]
-	public void Job07_StartMenuResetsTheRunAndLoadsItFrozen()
+	public void StartMenuResetsTheRunAndLoadsItFrozen()
 	{
 		Boot();
 		(Gamecontrol.speed, Gamecontrol.score, Gamecontrol.isleft, Gamecontrol.isright, Gamecontrol.ismousedown) = (0, 9, true, false, true);
@@ -172,7 +172,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job08_BeginHidesTheIntroductionAndLetsTheRunGo()
+	public void BeginHidesTheIntroductionAndLetsTheRunGo()
 	{
 		Boot();
 		Play("tap Title startmenu");
@@ -183,7 +183,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job09_TheRabbitTurnsAtTheWallsWhileTheWorldScrollsAndTheScoreRises()
+	public void TheRabbitTurnsAtTheWallsWhileTheWorldScrollsAndTheScoreRises()
 	{
 		StartRun();
 		Transform player = Find("Player").transform, bg1 = Find("BG1").transform, bg2 = Find("BG2").transform;
@@ -203,7 +203,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job10_HoldingSlowsTheRunAndLettingGoRestoresIt()
+	public void HoldingSlowsTheRunAndLettingGoRestoresIt()
 	{
 		StartRun();
 		float score = Gamecontrol.score;
@@ -217,7 +217,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job11_SnowballsFallEveryOneAndAHalfSecondsAndGoBackToThePool()
+	public void SnowballsFallEveryOneAndAHalfSecondsAndGoBackToThePool()
 	{
 		StartRun();
 		Play("wait 1.45");
@@ -235,7 +235,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job12_ASnowballOnTheRabbitEndsTheRun()
+	public void ASnowballOnTheRabbitEndsTheRun()
 	{
 		StartRun();
 		Play("wait 1.55");
@@ -255,7 +255,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job13_AStarBoostsTheRabbitForFourSecondsThenItBlinks()
+	public void AStarBoostsTheRabbitForFourSecondsThenItBlinks()
 	{
 		StartRun();
 		Snowball.speed = 0;
@@ -296,7 +296,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job14_AStairThatScrollsPastTheTopIsPlacedBelowTheChain()
+	public void AStairThatScrollsPastTheTopIsPlacedBelowTheChain()
 	{
 		StartRun();
 		Snowball.speed = 0;
@@ -308,7 +308,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job15_PauseStopsTimeUntilContinueAndBackLeaves()
+	public void PauseStopsTimeUntilContinueAndBackLeaves()
 	{
 		StartRun();
 		Play("tap Gamecontrol Pause");
@@ -324,7 +324,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job16_TheResultShowsTheRunInTheTopThree()
+	public void TheResultShowsTheRunInTheTopThree()
 	{
 		Assert.Equal(new[] { "3.00", "2.50", "2.00", "2.50" }, Result(2.5f, 3, 2, 1));
 		Assert.Equal((3f, 2.5f, 2f), (PlayerPrefs.GetFloat("13760_Score1"), PlayerPrefs.GetFloat("13760_Score2"), PlayerPrefs.GetFloat("13760_Score3")));
@@ -344,7 +344,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job17_AgainRestartsTheRunFrozenWithTheMusicGoingOn()
+	public void AgainRestartsTheRunFrozenWithTheMusicGoingOn()
 	{
 		Result(5, 3, 2, 1);
 		(Gamecontrol.speed, Snowball.speed, star.speed, Player.isover) = (0, 0, 0, true);
@@ -357,7 +357,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job18_BackFromTheResultGoesToTheTitle()
+	public void BackFromTheResultGoesToTheTitle()
 	{
 		Result(5, 3, 2, 1);
 		Time.timeScale = 0;
@@ -366,14 +366,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job19_TheResultSharesTheBestScore()
+	public void TheResultSharesTheBestScore()
 	{
 		Result(2, 3, 2, 1);
 		Assert.Contains("我最终跑出了3米的好成绩", Play("tap Ending sharebutton"));
 	}
 
 	[Fact]
-	public void Job20_TheReviewFlagTurnsOnForGood()
+	public void TheReviewFlagTurnsOnForGood()
 	{
 		PlayerPrefsController.Instance.ChangeReviewState();
 		PlayerPrefsController.Instance.ChangeReviewState();
